@@ -638,9 +638,12 @@ public class Character : MonoBehaviour
 		Printer.Blank ();
 		possible = true;
 		alreadyVoted = true;
-		// VR always counts as a One Room vote without offering a choice.
+		// VR always counts as a One Room vote without offering a choice, and may be the fifteenth.
 		votesForRoom++;
 		totalVotes++;
+		if (totalVotes == 15) {
+			currentState = 2;
+		}
 
 		StopAllCoroutines ();
 
