@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine (UnityEngine, Unity 5), which can't be had here: a plain loop that
-// runs the scripts in src/ as Unity does, with only the members they call, plus Application.scenes,
-// Application.Frame, Time.frameCount, AudioSource.isPlaying and Input.mousePosition for the host.
+// runs the scripts in src/ as Unity does, with only the members they call, plus Application.scenes
+// and Application.Frame for the host, Time.frameCount for the pad, and AudioSource.isPlaying, which
+// tells that Play was called.
 // One frame is one fixed step of 0.02 s. A child follows its parent's position only; colliders and
 // cameras ignore scale and rotation.
 using System;
