@@ -175,18 +175,14 @@ public static class Host
 			printer.choice2 [i] = Text (gui, 0.05f, -2.05f - i);
 		}
 
-		// Each attendee holds its Character, the CloseTrigger that calls it and the 3×3 trigger
-		// lifted 1 unit, as TriggerMaker makes it. Justice has no lines and stays out.
+		// Each attendee holds its Character, and TriggerMaker gives it the trigger child whose
+		// CloseTrigger calls it. Justice has no lines and stays out.
 		foreach (Character.chars c in Enum.GetValues (typeof (Character.chars))) {
 			if (c == Character.chars.Justice)
 				continue;
 			GameObject attendee = Art (Spot (c), 0f);
-			var trigger = attendee.AddComponent<BoxCollider2D> ();
-			trigger.isTrigger = true;
-			trigger.size = new Vector2 (3f, 3f);
-			trigger.offset = new Vector2 (0f, 1f);
 			attendee.AddComponent<Character> ().characterType = c;
-			attendee.AddComponent<CloseTrigger> ();
+			attendee.AddComponent<TriggerMaker> ().go = true;
 		}
 
 		Art (0f, 5f).AddComponent<GoInvisible> ();

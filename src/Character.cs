@@ -489,8 +489,7 @@ public class Character : MonoBehaviour
 
 		totalVotes++;
 
-		// Fifteen votes end the round. The check only fires on an exact match, so a count that
-		// steps past 15 leaves the state unchanged.
+		// Fifteen votes end the round; VRDev checks its own vote the same way.
 		if (totalVotes == 15) {
 			currentState = 2;
 		} 

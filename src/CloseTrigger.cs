@@ -7,7 +7,7 @@ public class CloseTrigger : MonoBehaviour
 	{
 		// Only the bear starts a talk; other colliders entering are ignored.
 		if (RB.gameObject == RudeBear.Bear.gameObject) {
-			GetComponent<Character>().ProcessTrigger ();
+			GetComponentInParent<Character>().ProcessTrigger ();
 		}
 	}
 	

@@ -88,6 +88,14 @@ namespace UnityEngine
 			}
 			return default (T);
 		}
+
+		public T GetComponentInParent<T> ()
+		{
+			T own = GetComponent<T> ();
+			if (own != null || transform.parent == null)
+				return own;
+			return transform.parent.GetComponentInParent<T> ();
+		}
 	}
 
 	public class Transform : Component

@@ -325,18 +325,20 @@ public class JobTests
 	}
 
 	[Fact]
-	public void TriggerMaker_adds_a_trigger_child_and_removes_itself ()
+	public void TriggerMaker_adds_a_trigger_child_that_starts_the_talk_and_removes_itself ()
 	{
 		Play ();
-		var owner = new GameObject ();
-		owner.AddComponent<TriggerMaker> ().go = true;
-		Run ("wait 0.02");
-		GameObject child = GameObject.all.Single (g => g.transform.parent == owner.transform);
+		EnterRoom ();
+		Transform owner = GameObject.Every<Character> ().Single (ch => ch.characterType == chars.Mike).transform;
+		GameObject child = GameObject.all.Single (g => g.transform.parent == owner);
 		var box = child.GetComponent<BoxCollider2D> ();
 		Assert.True (box.isTrigger);
 		Assert.Equal ((3f, 3f, 0f, 1f), (box.size.x, box.size.y, box.offset.x, box.offset.y));
 		Assert.NotNull (child.GetComponent<CloseTrigger> ());
 		Assert.Null (owner.GetComponent<TriggerMaker> ());
+		// The child holds no Character; its CloseTrigger starts the talk of the attendee it stands on.
+		Assert.Null (child.GetComponent<Character> ());
+		MikeIntro ();
 	}
 
 	[Fact]
