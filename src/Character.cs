@@ -48,8 +48,8 @@ public class Character : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Index of the last line spoken before the options show: 2 by default, 3 for attendees that
-	/// have an extra line.
+	/// Index of the reply to a One Room vote; the lines before it are spoken before the options
+	/// show. 2 by default, 3 for attendees that have an extra line.
 	/// </summary>
 	int pre;
 
@@ -82,8 +82,8 @@ public class Character : MonoBehaviour
 
 	/// <summary>
 	/// Sets the lines each attendee speaks. Index 0 is the greeting, then the pre-vote lines up to
-	/// pre, then pre+1 after a bad or One Room vote and pre+2 after a good one. For example, with
-	/// pre = 2 a good vote shows words[4].
+	/// pre-1, then the replies: pre after a One Room vote, pre+1 after a bad one and pre+2 after a
+	/// good one. For example, with pre = 2 a good vote shows words[4].
 	/// </summary>
 	void AssignWords()
 	{
@@ -355,7 +355,7 @@ public class Character : MonoBehaviour
 	{
 		StopAllCoroutines ();
 
-		// GiveStatement adds 1 back, so lines 1..pre are shown.
+		// GiveStatement adds 1 back and stops before it, so lines 1..pre-1 are shown.
 		current = StartCoroutine(GiveStatement(pre-1));
 	}
 
@@ -471,7 +471,7 @@ public class Character : MonoBehaviour
 		int wrds = pre;
 
 		if (characterType == chars.Mike) {
-			// Mike's replies begin after his seven lead-in lines, at 8 and 9.
+			// Mike's replies stand at 7 (One Room), 8 (bad) and 9 (good).
 			wrds = 7;
 		}
 
@@ -584,7 +584,7 @@ public class Character : MonoBehaviour
 	void FinishText(int id)
 	{
 
-		// For the Youtuber, id 4 is the bad-choice reply, and it runs two lines (4 and 5).
+		// For the Youtuber, id 4 is the good-choice reply, and it runs two lines (4 and 5).
 		if (characterType == chars.Youtuber && id == 4) {
 			StopAllCoroutines ();
 			current = StartCoroutine (ImAboutToSayATwoThiiiing ());
