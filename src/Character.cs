@@ -339,9 +339,9 @@ public class Character : MonoBehaviour
 		}
 	}
 
-	void CamZoom(bool y)
+	void CamZoom(bool zoomIn)
 	{
-		Camera.main.GetComponent<Camerapan> ().zoomIn = y;
+		Camera.main.GetComponent<Camerapan> ().zoomIn = zoomIn;
 	}
 
 	void VRTime()
