@@ -46,7 +46,7 @@ public class Cutscene : MonoBehaviour
 				pos.z = transform.position.z;
 				// The hook's z scale sets the zoom, for example 2 gives an orthographic size of
 				// 10.
-				scale = hooks [currentHook].transform.localScale.z;
+				scale = hooks [currentHook].localScale.z;
 			}
 
 		}

@@ -49,7 +49,7 @@ public class RudeBear : MonoBehaviour
 		if (InputAllowed ())
 		{
 			// The force is scaled by mass so the acceleration does not depend on the body's mass.
-			var extraForce = (r.mass) * movement * moveForce;
+			var extraForce = r.mass * movement * moveForce;
 			r.AddForce (extraForce);
 		}
 
